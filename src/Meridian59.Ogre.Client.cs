@@ -612,7 +612,7 @@ internal partial class Module1
 
     internal unsafe static void DisposeWeatherParticleHandler(global::Meridian59.Ogre.WeatherParticleEventHandler* a1)
     {
-        AddExpireHandler((ParticleUniverse.DoExpireEventHandler*)a1);
+        DisposeExpireHandler((ParticleUniverse.DoExpireEventHandler*)a1);
     }
 
     internal unsafe static ParticleUniverse.ParticleSystem** AllocateParticleSystemPointers(std.ParticleSystemAllocator* a1, ulong _Count)
@@ -712,7 +712,7 @@ internal partial class Module1
         // ulong.MaxValue.
         if (num > 0uL)
         {
-            RemoveTabAt(count, num - 1uL);
+            SetSelectedTabAtIndex(count, num - 1uL);
         }
 
         return true;
