@@ -3,11 +3,8 @@ using System;
 internal partial class Module1
 {
     [STAThread]
-    internal static int Main()
+    internal unsafe static int Main()
     {
-        unsafe
-        {
-            return WinMain(null, null, null, 1);
-        }
+        return WinMain(null, null, null, 1);
     }
 }
