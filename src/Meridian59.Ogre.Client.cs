@@ -14,7 +14,7 @@ internal partial class Module1
         // long garbage-collection pauses out of the frame loop.
         global::System.Runtime.GCSettings.LatencyMode = global::System.Runtime.GCLatencyMode.SustainedLowLatency;
         global::System.Threading.Thread.CurrentThread.Priority = global::System.Threading.ThreadPriority.Highest;
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Start(true, "../configuration.xml", "configuration.xml");
+        OgreClient.Singleton.Start(true, "../configuration.xml", "configuration.xml");
         // The exit code is always 0, whatever happened inside Start.
         return 0;
     }
@@ -447,7 +447,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HandleWindowClosing(Meridian59.Ogre.MyWindowEventListener* a1, global::Ogre.RenderWindow* rw)
     {
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.IsRunning = false;
+        OgreClient.Singleton.IsRunning = false;
         // In OGRE, returning false from a window-closing callback keeps the window open. Shutdown
         // is driven instead by clearing IsRunning on the client singleton.
         return false;
@@ -723,7 +723,7 @@ internal partial class Module1
     {
         // The raw value 3 is cast to UIMode, so renumbering that enum changes which mode this
         // sets.
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.UIMode = (Meridian59.Common.Enums.UIMode)3;
+        OgreClient.Singleton.Data.UIMode = (Meridian59.Common.Enums.UIMode)3;
         return true;
     }
 
@@ -737,9 +737,9 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool CloseBuyWindow(CEGUI.EventArgs* a1)
     {
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.Buy.IsVisible = false;
+        OgreClient.Singleton.Data.Buy.IsVisible = false;
         // The buy data is hidden and then cleared before the root is activated again.
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.Buy.Clear(true);
+        OgreClient.Singleton.Data.Buy.Clear(true);
         global::Meridian59.Ogre.ControllerUI.ActivateRoot();
         return true;
     }
@@ -769,17 +769,17 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool SendClaimShield(CEGUI.EventArgs* a1)
     {
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.SendUserCommandClaimShield(true);
+        OgreClient.Singleton.SendUserCommandClaimShield(true);
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ClearGuildInfoWindow(CEGUI.EventArgs* a1)
     {
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.GuildInfo.Clear(true);
+        OgreClient.Singleton.Data.GuildInfo.Clear(true);
         // Both guild info and guild shield data are cleared, so neither is left over for the next
         // time the window opens.
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.GuildShieldInfo.Clear(true);
+        OgreClient.Singleton.Data.GuildShieldInfo.Clear(true);
         global::Meridian59.Ogre.ControllerUI.ActivateRoot();
         return true;
     }
@@ -787,7 +787,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HideGuildAskWindow(CEGUI.EventArgs* a1)
     {
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.GuildAskData.IsVisible = false;
+        OgreClient.Singleton.Data.GuildAskData.IsVisible = false;
         global::Meridian59.Ogre.ControllerUI.ActivateRoot();
         return true;
     }
@@ -795,8 +795,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ResetGuildHallsWindow(CEGUI.EventArgs* a1)
     {
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.GuildHallsInfo.Clear(true);
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.GuildHallsInfo.IsVisible = false;
+        OgreClient.Singleton.Data.GuildHallsInfo.Clear(true);
+        OgreClient.Singleton.Data.GuildHallsInfo.IsVisible = false;
         global::Meridian59.Ogre.ControllerUI.ActivateRoot();
         return true;
     }
@@ -804,8 +804,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool CloseGuildHallsWindow(CEGUI.EventArgs* a1)
     {
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.GuildHallsInfo.Clear(true);
-        global::Meridian59.Client.SingletonClient<Meridian59.Ogre.GameTickOgre, Meridian59.Ogre.ResourceManagerOgre, Meridian59.Ogre.DataControllerOgre, Meridian59.Ogre.OgreClientConfig, Meridian59.Ogre.OgreClient>.Singleton.Data.GuildHallsInfo.IsVisible = false;
+        OgreClient.Singleton.Data.GuildHallsInfo.Clear(true);
+        OgreClient.Singleton.Data.GuildHallsInfo.IsVisible = false;
         global::Meridian59.Ogre.ControllerUI.ActivateRoot();
         return true;
     }
