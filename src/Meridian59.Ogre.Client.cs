@@ -721,9 +721,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool SwitchToShopMode(CEGUI.EventArgs* a1)
     {
-        // The raw value 3 is cast to UIMode, so renumbering that enum changes which mode this
-        // sets.
-        OgreClient.Singleton.Data.UIMode = (Meridian59.Common.Enums.UIMode)3;
+        OgreClient.Singleton.Data.UIMode = Meridian59.Common.Enums.UIMode.Shop;
         return true;
     }
 
