@@ -457,9 +457,9 @@ internal partial class Module1
     {
         // Resize can be reported while the UI is not yet initialised or GUIRoot is still null, so
         // both checks must pass before the root is touched.
-        if (global::Meridian59.Ogre.ControllerUI.IsInitialized && global::Meridian59.Ogre.ControllerUI.GUIRoot != null)
+        if (ControllerUI.IsInitialized && ControllerUI.GUIRoot != null)
         {
-            SetWindowAlwaysOnTop(global::Meridian59.Ogre.ControllerUI.GUIRoot, true);
+            SetWindowAlwaysOnTop(ControllerUI.GUIRoot, true);
         }
     }
 
@@ -483,39 +483,39 @@ internal partial class Module1
     {
         // LoadingBarResourceGroupListener callbacks forward to ControllerUI.LoadingBar. The Notify
         // methods on the plain ResourceGroupListener further down do nothing.
-        global::Meridian59.Ogre.ControllerUI.LoadingBar.ResourceGroupScriptingStarted(groupName, scriptCount);
+        ControllerUI.LoadingBar.ResourceGroupScriptingStarted(groupName, scriptCount);
     }
 
     internal unsafe static void OnScriptParseStarted(Meridian59.Ogre.LoadingBarResourceGroupListener* a1, std.StdString* scriptName, bool* skipThisScript)
     {
         // skipThisScript is passed on as a pointer, so LoadingBar can set it and OGRE will skip
         // that script.
-        global::Meridian59.Ogre.ControllerUI.LoadingBar.ScriptParseStarted(scriptName, skipThisScript);
+        ControllerUI.LoadingBar.ScriptParseStarted(scriptName, skipThisScript);
     }
 
     internal unsafe static void OnScriptParseEnded(Meridian59.Ogre.LoadingBarResourceGroupListener* a1, std.StdString* scriptName, [MarshalAs(UnmanagedType.U1)] bool skipped)
     {
-        global::Meridian59.Ogre.ControllerUI.LoadingBar.ScriptParseEnded(scriptName, skipped);
+        ControllerUI.LoadingBar.ScriptParseEnded(scriptName, skipped);
     }
 
     internal unsafe static void OnResourceGroupLoadStarted(Meridian59.Ogre.LoadingBarResourceGroupListener* a1, std.StdString* groupName, ulong resourceCount)
     {
-        global::Meridian59.Ogre.ControllerUI.LoadingBar.ResourceGroupLoadStarted(groupName, resourceCount);
+        ControllerUI.LoadingBar.ResourceGroupLoadStarted(groupName, resourceCount);
     }
 
     internal unsafe static void OnResourceGroupPrepareStarted(Meridian59.Ogre.LoadingBarResourceGroupListener* a1, std.StdString* groupName, ulong resourceCount)
     {
-        global::Meridian59.Ogre.ControllerUI.LoadingBar.ResourceGroupPrepareStarted(groupName, resourceCount);
+        ControllerUI.LoadingBar.ResourceGroupPrepareStarted(groupName, resourceCount);
     }
 
     internal unsafe static void OnWorldGeometryStageStarted(Meridian59.Ogre.LoadingBarResourceGroupListener* a1, std.StdString* description)
     {
-        global::Meridian59.Ogre.ControllerUI.LoadingBar.WorldGeometryStageStarted(description);
+        ControllerUI.LoadingBar.WorldGeometryStageStarted(description);
     }
 
     internal unsafe static void OnWorldGeometryStageEnded(Meridian59.Ogre.LoadingBarResourceGroupListener* a1)
     {
-        global::Meridian59.Ogre.ControllerUI.LoadingBar.WorldGeometryStageEnded();
+        ControllerUI.LoadingBar.WorldGeometryStageEnded();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -583,31 +583,31 @@ internal partial class Module1
     {
         // The controller's result goes back to OIS unchanged, and the mouse handlers below do the
         // same.
-        return global::Meridian59.Ogre.ControllerInput.OISKeyboard_KeyPressed(arg);
+        return ControllerInput.OISKeyboard_KeyPressed(arg);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HandleKeyReleased(Meridian59.Ogre.OISKeyListener* a1, global::OIS.KeyEvent* arg)
     {
-        return global::Meridian59.Ogre.ControllerInput.OISKeyboard_KeyReleased(arg);
+        return ControllerInput.OISKeyboard_KeyReleased(arg);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HandleMouseMoved(Meridian59.Ogre.OISMouseListener* a1, global::OIS.MouseEvent* arg)
     {
-        return global::Meridian59.Ogre.ControllerInput.OISMouse_MouseMoved(arg);
+        return ControllerInput.OISMouse_MouseMoved(arg);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HandleMousePressed(Meridian59.Ogre.OISMouseListener* a1, global::OIS.MouseEvent* arg, global::OIS.MouseButtonID id)
     {
-        return global::Meridian59.Ogre.ControllerInput.OISMouse_MousePressed(arg, id);
+        return ControllerInput.OISMouse_MousePressed(arg, id);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HandleMouseReleased(Meridian59.Ogre.OISMouseListener* a1, global::OIS.MouseEvent* arg, global::OIS.MouseButtonID id)
     {
-        return global::Meridian59.Ogre.ControllerInput.OISMouse_MouseReleased(arg, id);
+        return ControllerInput.OISMouse_MouseReleased(arg, id);
     }
 
     internal unsafe static void DisposeWeatherParticleHandler(global::Meridian59.Ogre.WeatherParticleEventHandler* a1)
@@ -738,7 +738,7 @@ internal partial class Module1
         OgreClient.Singleton.Data.Buy.IsVisible = false;
         // The buy data is hidden and then cleared before the root is activated again.
         OgreClient.Singleton.Data.Buy.Clear(true);
-        global::Meridian59.Ogre.ControllerUI.ActivateRoot();
+        ControllerUI.ActivateRoot();
         return true;
     }
 
@@ -778,7 +778,7 @@ internal partial class Module1
         // Both guild info and guild shield data are cleared, so neither is left over for the next
         // time the window opens.
         OgreClient.Singleton.Data.GuildShieldInfo.Clear(true);
-        global::Meridian59.Ogre.ControllerUI.ActivateRoot();
+        ControllerUI.ActivateRoot();
         return true;
     }
 
@@ -786,7 +786,7 @@ internal partial class Module1
     internal unsafe static bool HideGuildAskWindow(CEGUI.EventArgs* a1)
     {
         OgreClient.Singleton.Data.GuildAskData.IsVisible = false;
-        global::Meridian59.Ogre.ControllerUI.ActivateRoot();
+        ControllerUI.ActivateRoot();
         return true;
     }
 
@@ -795,7 +795,7 @@ internal partial class Module1
     {
         OgreClient.Singleton.Data.GuildHallsInfo.Clear(true);
         OgreClient.Singleton.Data.GuildHallsInfo.IsVisible = false;
-        global::Meridian59.Ogre.ControllerUI.ActivateRoot();
+        ControllerUI.ActivateRoot();
         return true;
     }
 
@@ -804,7 +804,7 @@ internal partial class Module1
     {
         OgreClient.Singleton.Data.GuildHallsInfo.Clear(true);
         OgreClient.Singleton.Data.GuildHallsInfo.IsVisible = false;
-        global::Meridian59.Ogre.ControllerUI.ActivateRoot();
+        ControllerUI.ActivateRoot();
         return true;
     }
 
