@@ -39,8 +39,8 @@ internal partial class Module1
 
     internal unsafe static ulong GetMaxStringSize(global::std.StdString* a1)
     {
-        // A fixed limit of 2^63 - 1 (long.MaxValue), the same for every string; a1 is not read.
-        return unchecked((ulong)9223372036854775807L);
+        // A fixed limit of 2^63 - 1, the same for every string; a1 is not read.
+        return long.MaxValue;
     }
 
     internal unsafe static void DeallocateListHead(global::std.ListBase* a1)
@@ -85,7 +85,7 @@ internal partial class Module1
     {
         // The size is fixed at one 96-byte node, whatever count was used when the block was
         // allocated.
-        delete((void*)_Ptr, 96uL);
+        delete(_Ptr, 96uL);
     }
 
     internal unsafe static void ReleaseIteratorState(global::std.IteratorState* a1)
@@ -110,36 +110,30 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int ConvertFileModeFlags(int _Mode)
     {
-        int f;
-        int num = 0;
+        int flags = 0;
         // Bits 1 and 2 work inverted: each contributes its output flag only when it is absent from
         // _Mode.
-        if ((_Mode & 1) != 0)
+        if ((_Mode & 1) == 0)
         {
-            f = num;
-        }
-        else
-        {
-            f = 4;
+            flags = 4;
         }
 
-        num = f;
         if ((_Mode & 2) == 0)
         {
-            num = num | 2;
+            flags = flags | 2;
         }
 
         if ((_Mode & 8) != 0)
         {
-            num = num | 8;
+            flags = flags | 8;
         }
 
         if ((_Mode & 4) != 0)
         {
-            num = num | 16;
+            flags = flags | 16;
         }
 
-        return num;
+        return flags;
     }
 
     internal unsafe static void ClearParticleHandlers(global::std.ParticleHandlerRange* a1, global::ParticleUniverse.ParticleEventHandler** _First, global::ParticleUniverse.ParticleEventHandler** _Last)
@@ -180,7 +174,7 @@ internal partial class Module1
 
     internal unsafe static void ReleaseRawStorage(Ogre.RawAllocator* a1, global::std.ListNode* ptr, ulong count)
     {
-        ReleaseHandle((void*)ptr);
+        ReleaseHandle(ptr);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -272,7 +266,7 @@ internal partial class Module1
 
     internal unsafe static void FreeMapNode(std.MapBase* a1, std.MapNode* _Pnode)
     {
-        delete((void*)_Pnode, 24uL);
+        delete(_Pnode, 24uL);
     }
 
     internal unsafe static std.MapNode* AllocateMapNodes(std.MapAllocator* a1, ulong _Count)
@@ -318,19 +312,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// DestroyScheme always runs, but the 368-byte block is freed only when bit 0 of A_0 is set.
+    /// DestroyScheme always runs, but the 368-byte block is freed only when bit 0 of flags is set.
     /// When bit 0 is clear, the storage stays with the caller. a1 is returned either way, and after
     /// a freeing call it must not be used.
     /// </summary>
-    internal unsafe static void* DeleteSchemeObject(CEGUI.Scheme* a1, uint A_0)
+    internal unsafe static void* DeleteSchemeObject(CEGUI.Scheme* a1, uint flags)
     {
         DestroyScheme(a1);
-        if ((A_0 & 1u) != 0u)
+        if ((flags & 1u) != 0u)
         {
-            delete((void*)a1, 368uL);
+            delete(a1, 368uL);
         }
 
-        return (void*)a1;
+        return a1;
     }
 
     internal unsafe static void FreeTreeNode(global::std.TreeBase* a1, global::std.TreeNode* _Pnode)
@@ -367,7 +361,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateTreeNode(std.TreeAllocator* _Al, std.TreeNode* _Ptr)
     {
-        delete((void*)_Ptr, 216uL);
+        delete(_Ptr, 216uL);
     }
 
     internal unsafe static std.TreeIterator* InitTreeIterator(std.TreeIterator* a1, std.TreeNode* _Pnode, std.TreeSentinel* _Plist)
@@ -670,14 +664,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HideActionWindow(CEGUI.EventArgs* a1)
     {
-        SetWindowVisible((CEGUI.Window*)ControllerUI.Actions.Window, false);
+        SetWindowVisible(ControllerUI.Actions.Window, false);
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ShowActionWindow(CEGUI.EventArgs* a1)
     {
-        SetWindowVisible((CEGUI.Window*)ControllerUI.Actions.Window, true);
+        SetWindowVisible(ControllerUI.Actions.Window, true);
         return true;
     }
 
@@ -705,14 +699,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool SelectPreviousWizardTab(CEGUI.EventArgs* a1)
     {
-        ulong num = 0uL;
-        CEGUI.TabControl* count = ControllerUI.AvatarCreateWizard.TabControl;
-        num = GetSelectedTabIndex(count);
-        // On the first tab (index 0) nothing is done, which also keeps num - 1 from wrapping to
-        // ulong.MaxValue.
-        if (num > 0uL)
+        CEGUI.TabControl* tabControl = ControllerUI.AvatarCreateWizard.TabControl;
+        ulong selectedIndex = GetSelectedTabIndex(tabControl);
+        // On the first tab (index 0) nothing is done, which also keeps selectedIndex - 1 from
+        // wrapping to ulong.MaxValue.
+        if (selectedIndex > 0uL)
         {
-            SetSelectedTabAtIndex(count, num - 1uL);
+            SetSelectedTabAtIndex(tabControl, selectedIndex - 1uL);
         }
 
         return true;
@@ -747,7 +740,7 @@ internal partial class Module1
     {
         // The popup is hidden and the root activated before the event is raised. This way, a
         // confirm handler that reopens the popup or moves focus is not undone afterwards.
-        SetPopupVisible((CEGUI.Window*)ControllerUI.ConfirmPopup.Window, false);
+        SetPopupVisible(ControllerUI.ConfirmPopup.Window, false);
         ControllerUI.ActivateRoot();
         ControllerUI.ConfirmPopup._RaiseConfirm();
         return true;
@@ -758,7 +751,7 @@ internal partial class Module1
     {
         // Same order as ConfirmPopupAccept, for the same reason: the cancel handlers run after the
         // popup is already hidden.
-        SetPopupVisible((CEGUI.Window*)ControllerUI.ConfirmPopup.Window, false);
+        SetPopupVisible(ControllerUI.ConfirmPopup.Window, false);
         ControllerUI.ActivateRoot();
         ControllerUI.ConfirmPopup._RaiseCancel();
         return true;
